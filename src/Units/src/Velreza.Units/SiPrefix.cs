@@ -1,0 +1,30 @@
+namespace Velreza.Units;
+
+public enum SiPrefix
+{
+    Quetta = 30,
+    Ronna = 27,
+    Yotta = 24,
+    Zetta = 21,
+    Exa = 18,
+    Peta = 15,
+    Tera = 12,
+    Giga = 9,
+    Mega = 6,
+    Kilo = 3,
+    Hecto = 2,
+    Deca = 1,
+    None = 0,
+    Deci = -1,
+    Centi = -2,
+    Milli = -3,
+    Micro = -6,
+    Nano = -9,
+    Pico = -12,
+    Femto = -15,
+    Atto = -18,
+    Zepto = -21,
+    Yocto = -24,
+    Ronto = -27,
+    Quecto = -30,
+}

@@ -1,0 +1,7 @@
+namespace Velreza.Units;
+
+public enum SourceKind
+{
+    Exact,
+    Reconstructed,
+}
