@@ -13,7 +13,7 @@ public class HistoricalTests
         Assert.Equal(5000 * 0.0002, mille.ScaleStandardUncertainty!.Value, 12);
         Assert.Equal(SourceKind.Reconstructed, mille.Kind);
         Assert.Equal("Rome", mille.Place);
-        Assert.Equal(new HistoricalPeriod("Pes monetalis", -300, 100), mille.Period);
+        Assert.Equal(new HistoricalPeriod("Pes monetalis", -299, 100), mille.Period); // 300 BCE is year -299
         Assert.StartsWith("Hultsch", mille.Authority);
         Assert.Equal("water", Historical.Get("rus.empire.1899.vedro").Commodity);
     }

@@ -140,7 +140,7 @@ public static class Historical
     // Petrie 1883, 20.62 +/- 0.01 inch.
     private static Tradition Egypt()
     {
-        HistoricalPeriod old = new HistoricalPeriod("Old Kingdom", -2686, -2181);
+        HistoricalPeriod old = new HistoricalPeriod("Old Kingdom", -2685, -2180);
         double inch = 0.0254;
 
         // The royal cubit: seven palms.
@@ -161,7 +161,7 @@ public static class Historical
     // The iugerum is two square actus, 28800 square pedes; from Hultsch, whose citation is the uncertainty basis.
     private static Tradition Roman()
     {
-        HistoricalPeriod by = new HistoricalPeriod("Pes monetalis", -300, 100);
+        HistoricalPeriod by = new HistoricalPeriod("Pes monetalis", -299, 100);
         SourcedUnit pes = Reconstructed("rom.pes", "pes", NamedUnits.Metre.Dimension, 0.2957, 0d, "Rome", by,
             "Hultsch, Metrologie (1882): pes monetalis 0.2957 m. Rods about 295.6 mm, at most 296 mm. Uncertainty is half that band.", 0.0002, null);
 
@@ -307,7 +307,7 @@ public static class Historical
     // Hultsch, Metrologie (1882): Attic foot 0.3083 m; dactylos 1/16, palaiste 1/4, pechys 3/2, orgyia 6, plethron 100, stadion 600 feet.
     private static Tradition Attic()
     {
-        HistoricalPeriod classical = new HistoricalPeriod("Attic foot", -500, -300);
+        HistoricalPeriod classical = new HistoricalPeriod("Attic foot", -499, -299);
         SourcedUnit pous = Reconstructed("grc.attic.pous", "pous", NamedUnits.Metre.Dimension, 0.3083, 0d, "Attica", classical, "Hultsch, Metrologie (1882): the Attic foot is stated as 308.3 mm. Uncertainty is half that tenth of a millimetre.", 0.00005);
         return new Tradition("grc.attic", [pous, Multiple(pous, "grc.attic.daktylos", "daktylos", 0.0625, 1), Multiple(pous, "grc.attic.palaiste", "palaiste", 0.25, 1),
             Multiple(pous, "grc.attic.pechus", "pechus", 1.5, 1), Multiple(pous, "grc.attic.orgyia", "orgyia", 6d, 1),
