@@ -55,7 +55,7 @@ public static class Historical
     {
         if (string.IsNullOrWhiteSpace(id))
         {
-            throw new ArgumentException("The historical id does not fit.", "id");
+            throw new ArgumentException("The historical id does not fit.", nameof(id));
         }
 
         return Index.TryGetValue(id, out unit);
@@ -141,7 +141,7 @@ public static class Historical
     private static Tradition Egypt()
     {
         HistoricalPeriod old = new HistoricalPeriod("Old Kingdom", -2685, -2180);
-        double inch = 0.0254;
+        double inch = NamedUnits.Inch.Scale;
 
         // The royal cubit: seven palms.
         SourcedUnit cubit = Reconstructed("egy.ok.royal-cubit", "rc", NamedUnits.Metre.Dimension, 20.62 * inch,
@@ -161,8 +161,8 @@ public static class Historical
     // The iugerum is two square actus, 28800 square pedes; from Hultsch, whose citation is the uncertainty basis.
     private static Tradition Roman()
     {
-        HistoricalPeriod by = new HistoricalPeriod("Pes monetalis", -299, 100);
-        SourcedUnit pes = Reconstructed("rom.pes", "pes", NamedUnits.Metre.Dimension, 0.2957, 0d, "Rome", by,
+        HistoricalPeriod monetalis = new HistoricalPeriod("Pes monetalis", -299, 100);
+        SourcedUnit pes = Reconstructed("rom.pes", "pes", NamedUnits.Metre.Dimension, 0.2957, 0d, "Rome", monetalis,
             "Hultsch, Metrologie (1882): pes monetalis 0.2957 m. Rods about 295.6 mm, at most 296 mm. Uncertainty is half that band.", 0.0002, null);
 
         return new Tradition("rom", [pes,
@@ -579,9 +579,9 @@ public static class Historical
     private static Tradition Kurhessen()
     {
         HistoricalPeriod standard = new HistoricalPeriod("Kurhessen measures", 1816, 1866);
-        SourcedUnit werkfuss = Exact("de.kurhessen.katasterfuss", "fuss-k", NamedUnits.Metre.Dimension, 0.284911210568108, 0d, "Kurhessen", standard, "Kurhessen: the werkfuss is 11 Rhenish inches and the cadastral foot is 126.3 Paris lines.");
+        SourcedUnit katasterfuss = Exact("de.kurhessen.katasterfuss", "fuss-k", NamedUnits.Metre.Dimension, 0.284911210568108, 0d, "Kurhessen", standard, "Kurhessen: the werkfuss is 11 Rhenish inches and the cadastral foot is 126.3 Paris lines.");
         return new Tradition("de.kurhessen", [Exact("de.kurhessen.werkfuss", "fuss", NamedUnits.Metre.Dimension, 0.28769903931759666, 0d, "Kurhessen", standard, "Kurhessen: the werkfuss is 11 Rhenish inches and the cadastral foot is 126.3 Paris lines."),
-            werkfuss, Multiple(werkfuss, "de.kurhessen.elle", "elle", 2d, 1), Multiple(werkfuss, "de.kurhessen.katasterruthe", "rute", 14d, 1),
+            katasterfuss, Multiple(katasterfuss, "de.kurhessen.elle", "elle", 2d, 1), Multiple(katasterfuss, "de.kurhessen.katasterruthe", "rute", 14d, 1),
             Exact("de.kurhessen.pfund", "pfund", NamedUnits.Kilogram.Dimension, 0.5, 0d, "Kurhessen", standard, "Kurhessen: the werkfuss is 11 Rhenish inches and the cadastral foot is 126.3 Paris lines.")]);
     }
 
@@ -730,20 +730,20 @@ public static class Historical
     }
 
     private static SourcedUnit Exact(string id, string symbol, SiUnit dimension, double scale, double offset,
-        string place, HistoricalPeriod period, string authority, string commodity = null)
+        string place, HistoricalPeriod period, string authority, string? commodity = null)
     {
         return new SourcedUnit(id, new Unit(symbol, dimension, scale, offset), place, period, authority, SourceKind.Exact, null, commodity);
     }
 
     private static SourcedUnit Reconstructed(string id, string symbol, SiUnit dimension, double scale, double offset,
-        string place, HistoricalPeriod period, string authority, double uncertainty, string commodity = null)
+        string place, HistoricalPeriod period, string authority, double uncertainty, string? commodity = null)
     {
         return new SourcedUnit(id, new Unit(symbol, dimension, scale, offset), place, period, authority, SourceKind.Reconstructed, uncertainty, commodity);
     }
 
     // The standard uncertainty of an integer power of the basis's length factor, held as a derivative times the basis's uncertainty.
     private static SourcedUnit Multiple(SourcedUnit basis, string id, string symbol, double factor, int power,
-        string authority = null, string commodity = null)
+        string? authority = null, string? commodity = null)
     {
         SiUnit dimension = basis.Unit.Dimension;
         double scale = basis.Unit.Scale;
@@ -753,8 +753,8 @@ public static class Historical
             scale *= basis.Unit.Scale;
         }
 
-        double? uncertainty = basis.ScaleStandardUncertainty is double one
-            ? Math.Abs(factor) * power * Span(basis.Unit.Scale, power) * one
+        double? uncertainty = basis.ScaleStandardUncertainty is double basisUncertainty
+            ? Math.Abs(factor) * power * Span(basis.Unit.Scale, power) * basisUncertainty
             : null;
 
         return new SourcedUnit(id, new Unit(symbol, dimension, scale * factor, 0d),
