@@ -108,7 +108,7 @@ public static class NamedUnits
     public static Unit Millibar => Bar.WithPrefix(SiPrefix.Milli);
     public static Unit Hectopascal => Pascal.WithPrefix(SiPrefix.Hecto);
     public static Unit Atmosphere => Linear("atm", PressureDim, 101325.0);
-    public static Unit Torr => Linear("Torr", PressureDim, 101325.0 / 760.0);
+    public static Unit Torr => Linear("Torr", PressureDim, Atmosphere.Scale / 760.0);
     public static Unit MillimetreOfMercury => Linear("mmHg", PressureDim, 133.322387415);
     public static Unit Psi => (PoundForce / (Inch * Inch)).WithSymbol("psi");
 
@@ -157,7 +157,7 @@ public static class NamedUnits
 
     public static Unit SquareMetre => Linear("m²", AreaDim, 1.0);
     public static Unit Hectare => Linear("ha", AreaDim, 1e4);
-    public static Unit Acre => Linear("ac", AreaDim, 43560.0 * 0.3048 * 0.3048);
+    public static Unit Acre => Linear("ac", AreaDim, 43560.0 * Foot.Scale * Foot.Scale);
     public static Unit Barn => Linear("b", AreaDim, 1e-28);
 
     // Volumes
@@ -166,7 +166,7 @@ public static class NamedUnits
     public static Unit Litre => Linear("L", VolumeDim, 1e-3);
     public static Unit Millilitre => Litre.WithPrefix(SiPrefix.Milli);
     public static Unit Microlitre => Litre.WithPrefix(SiPrefix.Micro);
-    public static Unit UsGallon => Linear("gal", VolumeDim, 231.0 * 0.0254 * 0.0254 * 0.0254);
+    public static Unit UsGallon => Linear("gal", VolumeDim, 231.0 * Inch.Scale * Inch.Scale * Inch.Scale);
     public static Unit UsQuart => (UsGallon / Linear("4", OneDim, 4.0)).WithSymbol("qt");
     public static Unit UsPint => (UsGallon / Linear("8", OneDim, 8.0)).WithSymbol("pt");
     public static Unit UsCup => (UsGallon / Linear("16", OneDim, 16.0)).WithSymbol("cup");
