@@ -520,8 +520,8 @@ public readonly partial struct SiUnit : IEquatable<SiUnit>, IComparable<SiUnit>,
                 : power < -DimensionTolerance;
             if (!shown)
                 continue;
-            var magnitude = Symbols[index] + PowerSuffix(MathF.Abs(power));
-            output = output.Length == 0 ? magnitude : output + "·" + magnitude;
+            var term = Symbols[index] + PowerSuffix(MathF.Abs(power));
+            output = output.Length == 0 ? term : output + "·" + term;
         }
         return output;
     }
