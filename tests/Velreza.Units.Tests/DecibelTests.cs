@@ -2,7 +2,7 @@ using Velreza.Units;
 
 namespace Velreza.Units.Tests;
 
-// Job 6: decibels.
+// Decibels: ratios both ways, dBm and dBW.
 public class DecibelTests
 {
     [Fact]

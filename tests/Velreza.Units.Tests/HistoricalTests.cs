@@ -2,7 +2,7 @@ using Velreza.Units;
 
 namespace Velreza.Units.Tests;
 
-// Job 7: the historical catalogue.
+// The historical catalogue.
 public class HistoricalTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using Velreza.Units;
 
 namespace Velreza.Units.Tests;
 
-// Jobs 1 and 2: computing with SI quantities and showing them as text.
+// Computing with SI quantities and showing them as text.
 public class SiUnitTests
 {
     private static readonly SiUnit Metre = new(1, 0, 1, 0, 0, 0, 0, 0);

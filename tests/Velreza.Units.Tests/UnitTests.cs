@@ -2,7 +2,7 @@ using Velreza.Units;
 
 namespace Velreza.Units.Tests;
 
-// Jobs 3, 4 and 5: converting readings, deriving units, and the ready-made units.
+// Converting readings, deriving units, and the ready-made units.
 public class UnitTests
 {
     [Fact]
