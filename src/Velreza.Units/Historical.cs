@@ -146,14 +146,13 @@ public static class Historical
         // The royal cubit: seven palms.
         SourcedUnit cubit = Reconstructed("egy.ok.royal-cubit", "rc", NamedUnits.Metre.Dimension, 20.62 * inch,
             0d, "Egypt", old, Petrie, 0.01 * inch, null);
-        const double royal = 1.0;
 
         return new Tradition("egy.ok", [cubit,
-            Multiple(cubit, "egy.ok.digit", "digit", royal / 28.0, 1), Multiple(cubit, "egy.ok.palm", "palm", royal / 7.0, 1),
-            Multiple(cubit, "egy.ok.hand", "hand", royal * 5 / 28.0, 1), Multiple(cubit, "egy.ok.fist", "fist", royal * 3 / 14.0, 1),
-            Multiple(cubit, "egy.ok.double-palm", "dbl-palm", royal / 3.5, 1), Multiple(cubit, "egy.ok.small-span", "span-s", royal * 3 / 7.0, 1),
-            Multiple(cubit, "egy.ok.great-span", "span", royal / 2.0, 1), Multiple(cubit, "egy.ok.sacred-cubit", "cubit-s", royal * 4 / 7.0, 1),
-            Multiple(cubit, "egy.ok.remen", "remen", royal * 5 / 7.0, 1), Multiple(cubit, "egy.ok.small-cubit", "cubit", royal * 6 / 7.0, 1),
+            Multiple(cubit, "egy.ok.digit", "digit", 1.0 / 28.0, 1), Multiple(cubit, "egy.ok.palm", "palm", 1.0 / 7.0, 1),
+            Multiple(cubit, "egy.ok.hand", "hand", 5.0 / 28.0, 1), Multiple(cubit, "egy.ok.fist", "fist", 3.0 / 14.0, 1),
+            Multiple(cubit, "egy.ok.double-palm", "dbl-palm", 1.0 / 3.5, 1), Multiple(cubit, "egy.ok.small-span", "span-s", 3.0 / 7.0, 1),
+            Multiple(cubit, "egy.ok.great-span", "span", 1.0 / 2.0, 1), Multiple(cubit, "egy.ok.sacred-cubit", "cubit-s", 4.0 / 7.0, 1),
+            Multiple(cubit, "egy.ok.remen", "remen", 5.0 / 7.0, 1), Multiple(cubit, "egy.ok.small-cubit", "cubit", 6.0 / 7.0, 1),
             Multiple(cubit, "egy.ok.khet", "khet", 100d, 1), Multiple(cubit, "egy.ok.iteru", "iteru", 20000d, 1),
             Multiple(cubit, "egy.ok.setjat", "setjat", 10000d, 2), Multiple(cubit, "egy.ok.khar", "khar", 2.0 / 3, 3, "Chace, Rhind Papyrus: the khar is 2/3 of a cubic royal cubit. The cubit is Petrie 1883, 20.62 +/- 0.01 inch.")]);
     }
