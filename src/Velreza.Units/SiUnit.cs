@@ -468,14 +468,14 @@ public readonly partial struct SiUnit : IEquatable<SiUnit>, IComparable<SiUnit>,
             {
                 result *= factor;
                 if (!double.IsFinite(result))
-                    return result;
+                    return negative ? 1 / result : result;
             }
             remaining >>= 1;
             if (remaining > 0)
             {
                 factor *= factor;
                 if (!double.IsFinite(factor))
-                    return factor;
+                    return negative ? 1 / factor : factor;
             }
         }
         if (!negative)
